@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class RoundString : MonoBehaviour
+{
+	void Start()
+	{
+	}
+}

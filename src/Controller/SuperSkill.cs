@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[CreateAssetMenu]
+public class SuperSkill : AttackSkill
+{
+	public float distanceToAttack;
+}

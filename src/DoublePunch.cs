@@ -1,0 +1,55 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+namespace Tutorial
+{
+    [System.Serializable]
+    public class DoublePunch : IState
+    {
+        public List<GameObject> related;
+        private Tutorial tutor;
+        
+        private void OnSkill(BaseSkill skill)
+        {
+            if ( 
+                skill.name.Contains("Punch_1") ||
+                skill.name.Contains("Punch_2") )
+            {
+                OnSuccess();
+            }
+        }
+
+        public List<GameObject> GetRalated()
+        {
+            return related;
+        }
+        
+        public void OnActivated(Tutorial tutor)
+        {
+            UISkillButton.canHoldSkills = false;
+            this.tutor = tutor;
+            tutor.main.onDoDamege += OnSkill;
+        }
+
+        const string text_ru = "Жми несколько раз для комбо";
+        const string text_en = "Tap repeatedly to perform combo";
+        public System.Action OnSuccess {get;set;}
+        public string Text {
+			get 
+			{
+				return Application.systemLanguage == SystemLanguage.Russian? text_ru : text_en;
+			}
+		}
+        
+        public void Update()
+        {
+            
+        }
+        
+        public void OnDeactivated()
+        {
+            UISkillButton.canHoldSkills = true;
+            tutor.main.onDoDamege -= OnSkill;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MapCitySpawner : MonoBehaviour {
+
+    public Mission.City city;
+}

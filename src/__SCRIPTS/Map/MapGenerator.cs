@@ -1,0 +1,35 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MapGenerator : MonoBehaviour {
+
+    public MapCityCard prefab;
+
+    private System.Collections.Generic.List<MapCitySpawner> cities
+        = new System.Collections.Generic.List<MapCitySpawner>();
+
+    private MapCitySpawner[] allSitys;
+
+    void Start() {
+        GetComponentsInChildren(true, cities);
+        var missions = MissionList.GetAvailableMissions();
+        for (int i = 0; i < missions.Count; i++) {
+            SpawnMission(missions[i], FindCity(missions[i]));
+            cities[i].GetComponent<Image>().enabled = false;
+            Debug.Log(cities[i].name);
+        }
+    }
+
+    MapCitySpawner FindCity(Mission m) {
+        for (int i = 0; i < cities.Count; i++) {
+            if (cities[i].city == m.city)
+                return cities[i];
+        } return null;
+    }
+
+    void SpawnMission(Mission m, MapCitySpawner city) {
+        var card = Instantiate<MapCityCard>(prefab);
+        card.transform.SetParent(city.transform, false);
+        card.Assign(m);
+    }
+}
