@@ -16,6 +16,7 @@ public class MenuListener : MonoBehaviour {
     }
 
     public void ChangeScreen() {
+        StartCoroutine("LerpBlack");
     }
 
     IEnumerator LerpBlack() {

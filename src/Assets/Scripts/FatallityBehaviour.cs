@@ -113,6 +113,7 @@ public class FatallityBehaviour : MonoBehaviour
 			}
 
 			onTakeDown.Invoke();
+			StartCoroutine( DealHits( sender, skill ) );
 		}
 
 		if( !blocked )
@@ -158,6 +159,19 @@ public class FatallityBehaviour : MonoBehaviour
 			{
 				Fatallity();
 			}
+		}
+	}
+
+	IEnumerator DealHits( Character sender, FatallitySkill skill )
+	{
+		float start = Time.time;
+		foreach( float delay in skill.GetEffectDelay( sender.skillSets.Find( sk => sk.skill == skill ).level ) )
+		{
+			while( Time.time < start + delay )
+			{
+				yield return null;
+			}
+			sender.SendMessage( "DoDamage" );
 		}
 	}
 

@@ -87,6 +87,7 @@ public class GameOver : MonoBehaviour
 	{
 		if (WinUI.activeSelf || EndUI.activeSelf)
 		{
+			RoundManager.ResetValues();
 			SceneManager.LoadScene("Loading");
 		}
 		else 
@@ -113,6 +114,7 @@ public class GameOver : MonoBehaviour
 	public void Menu()
 	{
 		Time.timeScale = 1f;
+		RoundManager.ResetValues();
 		SceneManager.LoadScene("Loading");
 	}
 }

@@ -22,6 +22,7 @@ public class LocalizeText : MonoBehaviour
 	void Start()
 	{
 		text = GetComponent<Text>();
+		Localize();
 	}
 	
 	// Update is called once per frame

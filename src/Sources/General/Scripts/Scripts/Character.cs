@@ -164,10 +164,13 @@ public class Character : MonoBehaviour {
 	}
 
 	private IEnumerator PostAttack() {
-		if (currentSkill is FatallitySkill) {
+		var skill = currentSkill;
+		float start = Time.time;
+		foreach (var delay in skill.GetEffectDelay (skillSets.Find ((o) => { return o.skill == skill; }).level)) {
+			while (Time.time < start + delay)
+				yield return null;
 			DoDamage ();
 		}
-		yield return null;
 	}
 
 
