@@ -47,10 +47,11 @@ namespace UnityEngine
 			Input.EndFrame();
 		}
 
-		/// <summary>Runs the frames of that much game time.</summary>
+		/// <summary>Runs the frames of that much game time; in slow motion or pause, of ten times that much real time at most.</summary>
 		public static void Run(float seconds)
 		{
-			for (float end = Time.time + seconds; Time.time < end - 1e-4f;) Frame();
+			float end = Time.time + seconds, limit = Time.unscaledTime + seconds * 10f;
+			while (Time.time < end - 1e-4f && Time.unscaledTime < limit - 1e-4f) Frame();
 		}
 
 		/// <summary>Takes a GameObject out of the scene, as a prefab or model asset that Instantiate copies.</summary>
@@ -58,6 +59,7 @@ namespace UnityEngine
 		{
 			go.isAsset = true;
 			objects.Remove(go);
+			foreach (var child in go.transform.children) MakePrefab(child.gameObject);
 			return go;
 		}
 

@@ -43,6 +43,7 @@ namespace UnityEngine
 			var source = comp ? comp.gameObject : (GameObject)(Object)original;
 			var map = new Dictionary<object, object>();
 			var copy = Engine.Clone(source, map);
+			copy.name = source.name + "(Clone)";
 			if (parent) copy.transform.SetParent(parent, worldPositionStays);
 			Engine.Activate(copy);
 			return (T)map[original];
@@ -99,7 +100,17 @@ namespace UnityEngine
 
 		public bool CompareTag(string t) { return tag == t; }
 
-		public static GameObject Find(string name) { return Engine.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy); }
+		/// <summary>An active object by name, or by a path of names such as "Parent/Child".</summary>
+		public static GameObject Find(string name)
+		{
+			var path = name.Split('/');
+			return Engine.objects.FirstOrDefault(g => g.activeInHierarchy && Matches(g.transform, path, path.Length - 1));
+		}
+
+		static bool Matches(Transform t, string[] path, int i)
+		{
+			return t != null && t.name == path[i] && (i == 0 || Matches(t.parent, path, i - 1));
+		}
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
@@ -114,6 +125,7 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
+		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 		public T GetComponentInChildren<T>() { return transform.GetComponentInChildren<T>(); }
 
 		public void SendMessage(string methodName, object value = null)
