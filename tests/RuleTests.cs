@@ -156,6 +156,7 @@ public class TakedownTests
 	public void ATakedownDealsItsThreeHitsAndABlockStopsIt()
 	{
 		Open("test");
+		Me.enemie.GetComponent<BaseAI>().enabled = false;
 		var fatal = SkillList.GetFatallity();
 		var hits = new List<BaseSkill>();
 		Me.onDoDamege += hits.Add;
@@ -165,8 +166,8 @@ public class TakedownTests
 		Assert.True(Me.enemie.GetComponent<Animator>().GetBool("Victim_Success"));
 
 		Run("wait 2");
-		Me.enemie.GetComponent<BaseAI>().enabled = false;
 		Me.enemie.UseSkill(SkillList.GetBlock());
+		Assert.Same(SkillList.GetBlock(), Me.enemie.currentSkill);
 		Run("swipe down", "wait 2");
 		Assert.Equal(3, hits.Count);
 		Assert.True(Me.GetComponent<Animator>().GetBool("Attack_Failed"));
