@@ -33,7 +33,7 @@ public static class MenuScene
 		var map = Obj("MapScreen", null, false);
 		var tournament = Obj("TournamentScreen", null, false);
 
-		var playerMenu = Obj("PlayerMenu", main).AddComponent<PlayerMenu>();
+		var playerMenu = Obj("PlayerMenu").AddComponent<PlayerMenu>();
 		playerMenu.Duration = 0.3f;
 		playerMenu.CurFighter = new[] { Img("Fighter_A", playerMenu.gameObject), Img("Fighter_B", playerMenu.gameObject) };
 		playerMenu.AvatarFighter = new[] { Img("Avatar_A", playerMenu.gameObject), Img("Avatar_B", playerMenu.gameObject) };
@@ -43,7 +43,7 @@ public static class MenuScene
 		Btn("Next", main, () => playerMenu.ChangePers(true));
 		Btn("Previous", main, () => playerMenu.ChangePers(false));
 
-		var menu = Obj("MenuController", main).AddComponent<MenuController>();
+		var menu = Obj("MenuController").AddComponent<MenuController>();
 		menu.Duration = 0.5f;
 		menu.NamePlayer = new[] { Label("FighterName", main) };
 		menu.WeightPlayer = new[] { Label("Weight", main) };

@@ -40,6 +40,13 @@ public static class Game
 		foreach (var c in commands) Assert.Equal("", Host.Do(c));
 	}
 
+	/// <summary>Runs frames until the condition holds, for at most that much real time.</summary>
+	public static void Until(System.Func<bool> condition, float seconds = 5f)
+	{
+		for (float end = Time.unscaledTime + seconds; !condition() && Time.unscaledTime < end;) Engine.Frame();
+		Assert.True(condition());
+	}
+
 	public static string Text(string name) { return GameObject.Find(name).GetComponent<Text>().text; }
 	public static bool Active(string name) { return GameObject.Find(name) != null; }
 	public static Character Me { get { return Controller.Instance.ch; } }

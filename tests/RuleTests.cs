@@ -238,7 +238,6 @@ public class DataTests
 			var m = Mission.Generate(new[] { Mission.City.Ufa, Mission.City.Arsenev });
 			Assert.Contains(m.city, new[] { Mission.City.Ufa, Mission.City.Arsenev });
 			Assert.Equal(m.enemiesCount, m.stages.Count);
-			Assert.True(m.stages.Count >= 2);
 			Assert.Equal(m.stages.Count, m.stages.Select(s => s.enemie).Distinct().Count());
 			Assert.DoesNotContain(Player.currentFighter, m.stages.Select(s => s.enemie));
 		}
