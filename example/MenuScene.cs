@@ -26,6 +26,7 @@ public static class MenuScene
 		var listener = Obj("MenuListener").AddComponent<MenuListener>();
 		listener.Duration = 0.5f;
 		listener.BlackScreen = Img("Fade", listener.gameObject);
+		listener.BlackScreen.color = Color.clear;
 
 		var main = Obj("MainScreen");
 		var shop = Obj("ShopScreen", null, false);

@@ -48,7 +48,9 @@ public class MenuJobTests
 		Open("Loading");
 		Gold.currentValue = 20;
 		Energy.Consume(50);
-		Run("click ShopButton", "click EnergyPack_20", "click SilverPack_500", "click GoldPack_100");
+		Run("click ShopButton", "wait 0.2");
+		Assert.True(GameObject.Find("Fade").GetComponent<Image>().color.a > 0.3f);
+		Run("click EnergyPack_20", "click SilverPack_500", "click GoldPack_100");
 		Assert.Equal(new[] { "70", "800", "13" }, new[] { Text("EnergyValue"), Text("SilverValue"), Text("GoldValue") });
 		Store.paid = true;
 		Run("click GoldPack_100");
