@@ -167,6 +167,7 @@ namespace UnityEngine
 			{
 				if (go.activeInHierarchy) SetHierarchyActive(go, false);
 				foreach (var child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
+				go.destroyed = true;
 				go.transform.SetParent(null, true);
 				foreach (var c in go.components) c.destroyed = true;
 				objects.Remove(go);
