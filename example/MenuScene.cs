@@ -1,5 +1,6 @@
 // The host's `Loading` scene: the menu, shop, skills, tournament map and tournament screen.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
@@ -136,7 +137,7 @@ public static class MenuScene
 		silverItem.gameObject.AddComponent<Button>().onClick.AddListener(silverItem.Buy);
 		Nav("ShopBack", shop, main, shop);
 
-		foreach (var skill in SkillList.GetAll().FindAll(s => !(s is SuperSkill)).ConvertAll(s => s.name).Concat("Super"))
+		foreach (var skill in SkillList.GetAll().FindAll(s => !(s is SuperSkill)).ConvertAll(s => s.name).Append("Super"))
 		{
 			var item = Obj("Skill_" + skill, skillsScreen).AddComponent<ItemSkillUI>();
 			item.isSuper = skill == "Super";
@@ -203,11 +204,5 @@ public static class MenuScene
 		Nav("TournamentBack", tournament, map, tournament);
 
 		Finish();
-	}
-
-	static IEnumerable<string> Concat(this List<string> list, string last)
-	{
-		foreach (var s in list) yield return s;
-		yield return last;
 	}
 }

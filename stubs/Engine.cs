@@ -24,7 +24,7 @@ namespace UnityEngine
 		public static void Frame(float dt = step)
 		{
 			Time.Advance(dt);
-			var live = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+			var live = Object.FindObjectsOfType<MonoBehaviour>();
 			foreach (var b in live)
 				if (!b.started && b.isActiveAndEnabled) { b.started = true; Call(b, "Start"); }
 			foreach (var message in new[] { "FixedUpdate", "Update" })
@@ -198,10 +198,11 @@ namespace UnityEngine
 
 		static GameObject CloneTree(GameObject src, Dictionary<object, object> map, List<KeyValuePair<Component, Component>> pairs)
 		{
-			var go = new GameObject(src.name) { tag = src.tag };
+			var rect = src.transform as RectTransform;
+			var go = new GameObject(src.name, rect ? new[] { typeof(RectTransform) } : new Type[0]) { tag = src.tag };
 			if (!src.activeSelf) go.SetActive(false);
 			var t = go.transform;
-			if (src.transform is RectTransform rect) { t = new RectTransform { sizeDelta = rect.sizeDelta }; t.gameObject = go; go.components[0] = t; }
+			if (rect) ((RectTransform)t).sizeDelta = rect.sizeDelta;
 			t.localPosition = src.transform.localPosition;
 			t.localRotation = src.transform.localRotation;
 			t.localScale = src.transform.localScale;

@@ -50,7 +50,6 @@ public static class Game
 	public static string Text(string name) { return GameObject.Find(name).GetComponent<Text>().text; }
 	public static bool Active(string name) { return GameObject.Find(name) != null; }
 	public static Character Me { get { return Controller.Instance.ch; } }
-	public static T Skill<T>(string name) where T : BaseSkill { return Build.Skill<T>(name); }
 
 	public static AttackSkill Attack(float damage, float delay = 0.2f, float length = 0.5f)
 	{
