@@ -24,7 +24,9 @@ public static class FightScene
 		ctrl.block = Skill<BlockSkill>("Block");
 		ctrl.swipes = new[] { Bind(SwipeDetector.SwipeDirection.up, "Punch_3"), Bind(SwipeDetector.SwipeDirection.down, "Kick_1"),
 			Bind(SwipeDetector.SwipeDirection.right, "Punch_2"), Bind(SwipeDetector.SwipeDirection.left, "Kick_2") };
+		superSwipe.transform.position = swipe.transform.position = new Vector3(800f, 400f, 0f);
 		var blockArea = Add<BlockHandler>("BlockArea");
+		blockArea.transform.position = new Vector3(250f, 360f, 0f);
 		blockArea.onDrag.AddListener(ctrl.Block);
 
 		var cameraGo = Obj("MainCamera");
@@ -43,8 +45,8 @@ public static class FightScene
 		fCamera.shakeFovTarget = 55f;
 
 		var hud = Obj("HUD");
-		var hand = SkillButton("HandButton", hud, AttackSkill.HitArea.high, "Punch");
-		var leg = SkillButton("LegButton", hud, AttackSkill.HitArea.low, "Kick");
+		var hand = SkillButton("HandButton", hud, AttackSkill.HitArea.high, "Punch", 260f);
+		var leg = SkillButton("LegButton", hud, AttackSkill.HitArea.low, "Kick", 110f);
 		var superButton = Img("SuperButton", hud).gameObject.AddComponent<UISuperAttackButton>();
 		superButton.gameObject.AddComponent<Button>().onClick.AddListener(superButton.Attack);
 		HPBar playerHp = null;
@@ -195,9 +197,10 @@ public static class FightScene
 		return new Controller.SwipeBind { dir = dir, skill = Skill<BaseSkill>(skill) };
 	}
 
-	static GameObject SkillButton(string name, GameObject parent, AttackSkill.HitArea area, string kind)
+	static GameObject SkillButton(string name, GameObject parent, AttackSkill.HitArea area, string kind, float y)
 	{
 		var go = Obj(name, parent);
+		go.transform.position = new Vector3(1150f, y, 0f);
 		go.AddComponent<CanvasGroup>();
 		var b = go.AddComponent<UISkillButton>();
 		b.hitArea = area;

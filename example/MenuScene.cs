@@ -200,7 +200,7 @@ public static class MenuScene
 		stage.Stamina = new[] { Label("PlayerStamina", tournament), Label("OpponentStamina", tournament) };
 		stage.Power = new[] { Label("PlayerPower", tournament), Label("OpponentPower", tournament) };
 		var fight = Nav("FightButton", tournament, null, null);
-		fight.eventCustom.Add(new EventDelegate(() => SceneManager.LoadScene("Cutscene")));
+		fight.eventCustom.Add(new EventDelegate(() => { if (Energy.Consume(Player.currentMission.energyConsumption)) SceneManager.LoadScene("Cutscene"); }));
 		Nav("TournamentBack", tournament, map, tournament);
 
 		Finish();

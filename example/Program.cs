@@ -39,6 +39,7 @@ public static class Host
 			case "up":
 				var handlers = go ? go.GetComponents<IEventSystemHandler>() : new IEventSystemHandler[0];
 				if (handlers.Length == 0) return "no active pointer handler " + arg;
+				Input.mousePosition = go.transform.position;
 				foreach (var h in handlers)
 				{
 					var data = new PointerEventData { position = Input.mousePosition };
@@ -50,11 +51,18 @@ public static class Host
 				var detector = UnityEngine.Object.FindObjectOfType<SwipeDetector>();
 				if (!Enum.TryParse(arg, out SwipeDetector.SwipeDirection dir)) return "unknown direction " + arg;
 				if (detector == null) return "no active SwipeDetector";
-				var start = new Vector2(Screen.width / 2f, Screen.height / 2f);
+				Vector2 start = Input.mousePosition = detector.transform.position;
 				var offset = dir == SwipeDetector.SwipeDirection.up ? new Vector2(0, 100) : dir == SwipeDetector.SwipeDirection.down ? new Vector2(0, -100)
 					: dir == SwipeDetector.SwipeDirection.left ? new Vector2(-100, 0) : new Vector2(100, 0);
 				detector.OnPointerDown(new PointerEventData { position = start });
-				detector.OnPointerUp(new PointerEventData { position = start + offset });
+				detector.OnPointerUp(new PointerEventData { position = Input.mousePosition = start + offset });
+				break;
+			case "slide":
+				var slider = go ? go.GetComponent<Slider>() : null;
+				if (slider == null || words.Length < 3) return "no active slider " + arg;
+				if (!float.TryParse(words[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var value))
+					return "slide takes a value from 0 to 1";
+				slider.value = value;
 				break;
 			case "key":
 				if (!Enum.TryParse(arg, out KeyCode key)) return "unknown key " + arg;
@@ -90,10 +98,10 @@ public static class Host
 		return text.Length > 160 ? text.Substring(0, 160) + "…" : text;
 	}
 
-	static void Main(string[] args)
+	static void Main()
 	{
 		Console.OutputEncoding = System.Text.Encoding.UTF8;
-		Start(args.Length > 0 ? args[0] : "Loading");
+		Start("Loading");
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{

@@ -42,22 +42,13 @@ namespace UnityEngine
 		}
 
 		public void SetTrigger(string name) { Param(name, AnimatorControllerParameterType.Trigger).flag = true; }
-		AnimatorControllerParameter Param(int id) { return id >= 0 && id < parameters.Count ? parameters[id] : new AnimatorControllerParameter(); }
-
-		public void SetTrigger(int id) { Param(id).flag = true; }
 		public void ResetTrigger(string name) { Param(name, AnimatorControllerParameterType.Trigger).flag = false; }
 		public void SetBool(string name, bool value) { Param(name, AnimatorControllerParameterType.Bool).flag = value; }
-		public void SetBool(int id, bool value) { Param(id).flag = value; }
 		public void SetFloat(string name, float value) { Param(name, AnimatorControllerParameterType.Float).number = value; }
-		public void SetFloat(int id, float value) { Param(id).number = value; }
 		public void SetInteger(string name, int value) { Param(name, AnimatorControllerParameterType.Int).number = value; }
-		public void SetInteger(int id, int value) { Param(id).number = value; }
 		public bool GetBool(string name) { var p = parameters.Find(x => x.name == name); return p != null && p.flag; }
-		public bool GetBool(int id) { return Param(id).flag; }
 		public float GetFloat(string name) { var p = parameters.Find(x => x.name == name); return p == null ? 0f : p.number; }
-		public float GetFloat(int id) { return Param(id).number; }
 		public int GetInteger(string name) { return (int)GetFloat(name); }
-		public int GetInteger(int id) { return (int)Param(id).number; }
 
 		public void Play(string stateName) { state = stateName; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { state = state }; }

@@ -20,13 +20,12 @@ namespace UnityEngine
 
 		internal class Invocation { public MonoBehaviour owner; public string method; public float at, repeat; }
 
-		/// <summary>Runs one frame: Start, FixedUpdate, Update, coroutines, invokes, LateUpdate, then destruction and scene loading.</summary>
+		/// <summary>Runs one frame: Start, FixedUpdate, Update, coroutines, invokes, LateUpdate, then destruction and scene loading;
+		/// a scene loaded at its end has its Start run then, before any input reaches it.</summary>
 		public static void Frame(float dt = step)
 		{
 			Time.Advance(dt);
-			var live = Object.FindObjectsOfType<MonoBehaviour>();
-			foreach (var b in live)
-				if (!b.started && b.isActiveAndEnabled) { b.started = true; Call(b, "Start"); }
+			var live = StartNew();
 			foreach (var message in new[] { "FixedUpdate", "Update" })
 				foreach (var b in live)
 					if (b.started && b.isActiveAndEnabled) Call(b, message);
@@ -43,8 +42,16 @@ namespace UnityEngine
 				toDestroy.Remove(d);
 				DestroyNow(d.Key);
 			}
-			SceneManagement.SceneManager.LoadPending();
+			if (SceneManagement.SceneManager.LoadPending()) StartNew();
 			Input.EndFrame();
+		}
+
+		static MonoBehaviour[] StartNew()
+		{
+			var live = Object.FindObjectsOfType<MonoBehaviour>();
+			foreach (var b in live)
+				if (!b.started && b.isActiveAndEnabled) { b.started = true; Call(b, "Start"); }
+			return live;
 		}
 
 		/// <summary>Runs the frames of that much game time; in slow motion or pause, of ten times that much real time at most.</summary>

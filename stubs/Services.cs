@@ -210,15 +210,16 @@ namespace UnityEngine.SceneManagement
 		public static void LoadScene(string sceneName) { pending = sceneName; }
 		public static Scene GetActiveScene() { return active; }
 
-		internal static void LoadPending()
+		internal static bool LoadPending()
 		{
-			if (pending == null) return;
+			if (pending == null) return false;
 			var name = pending;
 			pending = null;
 			Engine.UnloadScene();
 			active = new Scene { name = name };
 			if (builders.TryGetValue(name, out var build)) build();
 			else Debug.LogError("Scene '" + name + "' couldn't be loaded");
+			return true;
 		}
 	}
 }

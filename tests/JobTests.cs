@@ -95,6 +95,13 @@ public class MenuJobTests
 		Run("click TournamentBack", "click Khavarovsk/MapCityCard(Clone)");
 		Assert.Equal(new[] { "Oleg Dronov", "1/3" }, new[] { Text("Opponent"), Text("Stages") });
 		Assert.Equal(2, Object.FindObjectsOfType<EnemieCard>().Length);
+		Energy.Consume(90);
+		Run("click FightButton", "wait 0.1");
+		Assert.Equal("Loading", SceneManager.GetActiveScene().name);
+		Assert.Equal(10, Energy.currentValue);
+		Run("click TournamentBack", "click Vladivostok/MapCityCard(Clone)", "click FightButton", "wait 0.1");
+		Assert.Equal("Cutscene", SceneManager.GetActiveScene().name);
+		Assert.Equal(0, Energy.currentValue);
 	}
 
 	[Fact]
@@ -309,8 +316,9 @@ public class RoundJobTests
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(Active("Panel"));
 		var before = Controller.Instance;
-		Run("click PauseButton", "click Restart", "wait 0.1");
+		Run("click PauseButton", "click Restart", "down HandButton", "up HandButton");
 		Assert.False(before);
+		Assert.Equal("Punch_1", Me.currentSkill.name);
 		Assert.Equal(1f, Time.timeScale);
 		RoundManager.playerWins = 1;
 		Run("click PauseButton", "click Menu", "wait 0.1");
@@ -335,6 +343,7 @@ public class RoundJobTests
 		Assert.Equal("Hold the left side of the screen to block", Text("TutorialText"));
 		Assert.False(ai.enabled);
 		Run("down BlockArea", "wait 1");
+		Assert.Equal("no active pointer handler BlockArea", Host.Do("up BlockArea"));
 		Assert.Equal("Hold the circle to perform a hard strike", Text("TutorialText"));
 		Run("down LegButton", "wait 2.5");
 		Assert.Equal("Swipe down to takedown", Text("TutorialText"));
@@ -345,6 +354,10 @@ public class RoundJobTests
 		Assert.True(ai.enabled);
 		Assert.False(Tutorial.Tutorial.isFirstFight);
 		Assert.Equal(1, RoundManager.playerWins);
+		ai.enabled = false;
+		var hp = Me.enemie.currentHP;
+		Run("wait 1", "down HandButton", "up HandButton", "wait 1");
+		Assert.True(Me.enemie.currentHP < hp);
 	}
 
 	[Fact]
@@ -364,6 +377,7 @@ public class RoundJobTests
 		Assert.True(win.cam.enabled);
 		Assert.Equal(RigidbodyConstraints.FreezeRotation, Me.GetComponent<Rigidbody>().constraints);
 		Assert.True(win.cam.fieldOfView < 60f);
+		Assert.True(GameObject.Find("PlayerClothes").GetComponent<Animator>().GetBool("Win"));
 	}
 }
 
@@ -388,7 +402,7 @@ public class ProgramRunTests
 	public void ProgressIsKeptFromOneRunToTheNext()
 	{
 		Fresh();
-		Play("click Next|wait 0.5|click ShopButton|click FighterCard_Gamma|click ShopBack|click SkillsButton|click Skill_Punch_1|click UpgradeSkill");
+		Play("slide Volume 0.3|click Next|wait 0.5|click ShopButton|click FighterCard_Gamma|click ShopBack|click SkillsButton|click Skill_Punch_1|click UpgradeSkill");
 		var output = Play("show|click ShopButton|show|click ShopBack|click SkillsButton|show");
 		Assert.Contains("FighterName: Evgeny Erokhin", output);
 		Assert.Contains("GoldValue: 2", output);
@@ -396,6 +410,7 @@ public class ProgramRunTests
 		Assert.Contains("FighterCard_Delta_Name", output);
 		Assert.DoesNotContain("FighterCard_Gamma_Name", output);
 		Assert.Contains("Punch_1_Level: x2", output);
+		Assert.Contains("Volume: 0.30", output);
 	}
 
 	[Fact]

@@ -25,21 +25,21 @@ public class ClothesAnimatorFix : MonoBehaviour
 
 		if( p.type == AnimatorControllerParameterType.Bool )
 		{
-			self.SetBool( i, target.GetBool( i ) );
+			self.SetBool( p.name, target.GetBool( p.name ) );
 		}
 		else if( p.type == AnimatorControllerParameterType.Float )
 		{
-			self.SetFloat( i, target.GetFloat( i ) );
+			self.SetFloat( p.name, target.GetFloat( p.name ) );
 		}
 		else if( p.type == AnimatorControllerParameterType.Int )
 		{
-			self.SetInteger( i, target.GetInteger( i ) );
+			self.SetInteger( p.name, target.GetInteger( p.name ) );
 		}
 		else if( p.type == AnimatorControllerParameterType.Trigger )
 		{
-			if( target.GetBool( i ) )
+			if( target.GetBool( p.name ) )
 			{
-				self.SetTrigger( i );
+				self.SetTrigger( p.name );
 			}
 		}
 	}
