@@ -60,7 +60,7 @@ public static class Host
 			case "slide":
 				var slider = go ? go.GetComponent<Slider>() : null;
 				if (slider == null || words.Length < 3) return "no active slider " + arg;
-				if (!float.TryParse(words[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var value))
+				if (!Number(words[2], out var value))
 					return "slide takes a value from 0 to 1";
 				slider.value = value;
 				break;
@@ -71,7 +71,7 @@ public static class Host
 				Input.SetKey(key, false);
 				break;
 			case "wait":
-				if (!float.TryParse(arg, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var seconds))
+				if (!Number(arg, out var seconds))
 					return "wait takes seconds";
 				Engine.Run(seconds);
 				return "";
@@ -90,6 +90,11 @@ public static class Host
 		}
 		Engine.Frame();
 		return "";
+	}
+
+	static bool Number(string text, out float value)
+	{
+		return float.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value);
 	}
 
 	static string OneLine(string text)
