@@ -174,6 +174,7 @@ namespace UnityEngine
 			{
 				if (go.activeInHierarchy) SetHierarchyActive(go, false);
 				foreach (var child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
+				foreach (var c in go.components.ToArray()) if (c is Behaviour b && b.awoken) Call(b, "OnDestroy");
 				go.destroyed = true;
 				go.transform.SetParent(null, true);
 				foreach (var c in go.components) c.destroyed = true;
@@ -183,6 +184,7 @@ namespace UnityEngine
 			{
 				if (c is Behaviour b && b.awoken && b.enabled && c.gameObject.activeInHierarchy) Call(b, "OnDisable");
 				if (c is MonoBehaviour mb) StopCoroutines(mb, x => true);
+				if (c is Behaviour d && d.awoken) Call(d, "OnDestroy");
 				c.gameObject.components.Remove(c);
 			}
 			obj.destroyed = true;

@@ -57,6 +57,11 @@ namespace UnityEngine
 		}
 	}
 
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException(string message) : base(message) { }
+	}
+
 	public class ScriptableObject : Object
 	{
 		public ScriptableObject() { Serializer.SetDefaults(this); }
@@ -138,7 +143,14 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
-		public Transform transform { get { return gameObject.transform; } }
+		public Transform transform
+		{
+			get
+			{
+				if (destroyed) throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.");
+				return gameObject.transform;
+			}
+		}
 		internal override string GetName() { return gameObject.name; }
 		internal override void SetName(string value) { gameObject.name = value; }
 

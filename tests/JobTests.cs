@@ -151,6 +151,7 @@ public class CutsceneJobTests
 	public void TheCutsceneNamesBothFightersEntersTheRingAndEndsAtTheRoundScreen()
 	{
 		Open("Cutscene");
+		Host.Start("Cutscene");
 		Run("wait 12");
 		Assert.Equal("Alexey Polpudnikov", Text("FighterName"));
 		Run("wait 30");
@@ -199,7 +200,7 @@ public class FightJobTests
 		Run("down HandButton", "up HandButton", "down HandButton", "up HandButton", "down HandButton", "up HandButton", "wait 1.5");
 		Run("swipe up", "wait 1", "down BlockArea", "wait 0.1");
 		Assert.Same(SkillList.GetBlock(), Me.currentSkill);
-		Run("up BlockArea", "wait 1", "down LegButton", "wait 1.2", "up LegButton", "wait 1");
+		Run("up BlockArea", "wait 1", "down LegButton", "wait 3", "up LegButton", "wait 1");
 		Assert.Equal(new[] { "Punch_1", "Punch_1", "Punch_2", "Punch_3", "Punch_3", "Block", "Kick_Strong" }, used);
 		Assert.Equal(10f - 0.35f - 2 * 0.45f - 1f, Me.enemie.currentHP, 3);
 	}
@@ -256,10 +257,14 @@ public class FightJobTests
 		Me.energy = 50f;
 		Run("down HandButton", "up HandButton");
 		Until(() => Active("RoundKickHint"));
+		Me.enemie.UseSkill(SkillList.GetAll().Find(s => s.name == "Punch_1"));
+		Until(() => Me.currentHP < 10f);
 		var bound = Controller.Instance.swipes.Single(b => b.skill.name.EndsWith("_Strong"));
 		var special = bound.skill;
+		var energy = Me.energy;
 		Run("swipe " + bound.dir);
 		Assert.Same(special, Me.lastSkill);
+		Assert.Equal(energy - 60f, Me.energy);
 		Assert.False(Active("RoundKickHint"));
 		Assert.Equal(original, Controller.Instance.swipes.Select(b => b.skill));
 		Assert.Equal(1f, Time.timeScale);

@@ -27,13 +27,15 @@ public class RoundKick : MonoBehaviour
 
 	void OnEnergyGained()
 	{
-		if( character.energy >= 60 )
+		if( character.energy >= 60 && !waiting )
 		{
+			waiting = true;
 			StartCoroutine( WaitForRandomSwipe() );
 		}
 	}
 
 	bool swiped;
+	bool waiting;
 
 	void OnUseSkill( BaseSkill obj )
 	{
@@ -83,5 +85,6 @@ public class RoundKick : MonoBehaviour
 		Controller.Instance.SetSwipeBind( dir, original );
 		Time.timeScale = 1f;
 		GameOver.canPause = true;
+		waiting = false;
 	}
 }

@@ -27,6 +27,11 @@ public class CutController : MonoBehaviour
         OnEnter += RespEnemy;
     }
 
+    void OnDestroy () {
+        OnEnter -= RespPlayer;
+        OnEnter -= RespEnemy;
+    }
+
     void Update ()
     {
 	}

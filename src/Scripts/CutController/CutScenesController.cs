@@ -53,7 +53,7 @@ public class CutScenesController : MonoBehaviour
         Player.GetComponent<Animator>().SetBool("Stand", true);
         Player.GetComponent<TweenPosition>().enabled = false; 
         Player.transform.SetParent(SpawnFighter[0]);      
-        Player.transform.position = Vector3.zero;
+        Player.transform.localPosition = Vector3.zero;
         Player.transform.rotation = Quaternion.identity;
         curCam = 0;
         isPlayer = false;
@@ -70,6 +70,7 @@ public class CutScenesController : MonoBehaviour
         Enemy.GetComponent<TweenPosition>().enabled = false;
         Vector3 myPos = Enemy.transform.position;
         myPos.Set(SpawnFighter[1].position.x, SpawnFighter[1].position.y, SpawnFighter[1].position.z);
+        Enemy.transform.position = myPos;
 
         foreach (GameObject item in CamerasMove)
         {

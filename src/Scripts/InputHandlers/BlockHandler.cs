@@ -24,7 +24,7 @@ public class BlockHandler : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
 		{
 			var delta = Input.mousePosition - lastMousePosition;
 			
-			if( delta.magnitude < trashHold )
+			if( delta.magnitude < relativeTrashhold )
 			{
 				onDrag.Invoke();
 			}

@@ -49,6 +49,10 @@ public class SwipeDetector : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
 		{
 			endPos = eventData.position;
 		}
+		else
+		{
+			return;
+		}
 
 		swipe = endPos - startPos;
 

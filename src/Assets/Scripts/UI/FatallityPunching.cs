@@ -32,7 +32,7 @@ public class FatallityPunching : MonoBehaviour
 			}
 
 			if (target)
-				target.localScale = Vector3.one * (t - 1);
+				target.localScale = Vector3.one * (1 - t);
 			yield return null;
 		}
 		callback();

@@ -55,6 +55,12 @@ public class UISkillButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
 		Controller.Instance.ch.onTakeDamage += ResetHold;
 	}
 
+	private void OnDisable()
+	{
+		if (Controller.Instance)
+			Controller.Instance.ch.onTakeDamage -= ResetHold;
+	}
+
 	void ResetHold(BaseSkill skill)
 	{
 		if (isHolding)
@@ -154,6 +160,7 @@ public class UISkillButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
 			if (pressZeroDiff > timeToHold)
 			{
 				Controller.Instance.UseSkill(holdSkill);
+				isOpenSession = false;
 				isHolding = false;
 				holdIndicator.gameObject.SetActive(false);
 			}

@@ -65,7 +65,7 @@ public class CharacterAnimation : MonoBehaviour
 			if (attackMv) {
 				if (attackMv.preparation) {
 					anim.ResetTrigger (attackMv.preparationFailed);
-					anim.ResetTrigger (attackMv.animationTrigger);
+					anim.ResetTrigger (attackMv.preparationStart);
 				}
 			}
 		}

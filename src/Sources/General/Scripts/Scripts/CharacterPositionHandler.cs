@@ -95,6 +95,10 @@ public class CharacterPositionHandler : MonoBehaviour {
 
     public void LerpToDistance(float distance, float time)
     {
+        if (distance > maxDistance)
+        {
+            distance = maxDistance;
+        }
         Vector3 pos = enemie.transform.position;
         if (Controller.Instance.ch == character)
         {
@@ -105,10 +109,6 @@ public class CharacterPositionHandler : MonoBehaviour {
             pos += Vector3.right * distance;
         }
 
-        if (distance > maxDistance)
-        {
-            distance = maxDistance;
-        }
         StartCoroutine(LerpToDistanceRoutine(distance, time, pos));
     }
 
