@@ -17,7 +17,7 @@ public static class MenuScene
 		var music = musicGo.AddComponent<MusicController>();
 		music.music = Add<AudioSource>("Music", musicGo);
 		music.click = Add<AudioSource>("Click", musicGo);
-		music.musicSource = new[] { new AudioClip { name = "Track_1" }, new AudioClip { name = "Track_2" } };
+		music.musicSource = new[] { new AudioClip { name = "Track_1", length = 30f }, new AudioClip { name = "Track_2", length = 30f } };
 
 		var logText = Label("Logger", null);
 		logText.gameObject.AddComponent<Logger>().dontDestroy = true;

@@ -22,7 +22,7 @@ public class MusicController : MonoBehaviour {
 	{
         music.clip = musicSource[UnityEngine.Random.Range(0,musicSource.Length)];
         music.Play ();
-		StartCoroutine (LerpMusic (0, 1, 8));
+		StartCoroutine (LerpMusic (0, PlayerPrefs.GetFloat ("Volume", 1), 8));
         Invoke("ChangeTrack", music.clip.length);
     }
 	
@@ -34,7 +34,7 @@ public class MusicController : MonoBehaviour {
 
 		if (SceneManager.GetActiveScene().name == "test") {
 			markedToDestroy = true;
-			StartCoroutine (LerpMusic (1, 0, 1));
+			StartCoroutine (LerpMusic (music.volume, 0, 1));
 			Destroy (gameObject, 1f);
 		}
 	}
@@ -42,6 +42,8 @@ public class MusicController : MonoBehaviour {
     private void ChangeTrack()
     {
         music.clip = musicSource[UnityEngine.Random.Range(0, musicSource.Length)];
+        music.Play ();
+        Invoke("ChangeTrack", music.clip.length);
     }
 	
 	public void Click(){

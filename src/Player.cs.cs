@@ -127,6 +127,7 @@ public static class Player
             string _fName = PlayerPrefs.GetString(string.Format("_cachedFightersInfos[{0}].fighterName", i));
             Debug.Log("[FIGHTER_LOAD] loading " + _fName);
             FighterLevelInfo _fi = new FighterLevelInfo(_fName, new List<Character.SkillSet>());
+            if (_fi.Fighter == null) continue;
             int _ssCount = PlayerPrefs.GetInt(string.Format("_cachedFightersInfos[{0}].SkillSets.Count", i), 0);
             Debug.Log("[FIGHTER_LOAD] skillset count " + _ssCount);
             for ( int ii=0; ii<_ssCount ; ii++ )
@@ -136,6 +137,7 @@ public static class Player
                 int _level = PlayerPrefs.GetInt(string.Format("_cachedFightersInfos[{0}].SkillSets[{1}].level", i, ii), 1);
 
                 _ss.skill = SkillList.GetAll().Find(o=>o.name==_name);
+                if (_ss.skill == null) continue;
                 _ss.level = _level;
 
                 _fi.SkillSets.Add(_ss);

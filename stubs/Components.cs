@@ -96,9 +96,11 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f;
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		float end;
+		/// <summary>Plays to the clip's end; a clip with no length, or none, plays until stopped.</summary>
+		public bool isPlaying { get { return Time.unscaledTime < end; } }
+		public void Play() { end = clip != null && clip.length > 0f ? Time.unscaledTime + clip.length : float.PositiveInfinity; }
+		public void Stop() { end = 0f; }
 	}
 
 	public class Sprite : Object { }

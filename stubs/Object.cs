@@ -65,6 +65,7 @@ namespace UnityEngine
 	public class ScriptableObject : Object
 	{
 		public ScriptableObject() { Serializer.SetDefaults(this); }
+		public static T CreateInstance<T>() where T : ScriptableObject { return Activator.CreateInstance<T>(); }
 	}
 
 	public class GameObject : Object

@@ -24,6 +24,7 @@ public class MenuJobTests
 		Assert.Same(Player.GetEvgeny_Erokhin(), Player.currentFighter);
 		Run("click Next", "wait 0.5");
 		Assert.Equal("Oleg Dronov", Text("FighterName"));
+		Assert.Same(Player.currentFighter.avatar, GameObject.Find("LeaderBoard").GetComponent<Image>().sprite);
 		Assert.True(Active("StartLock"));
 		Assert.Equal("no active button StartButton", Host.Do("click StartButton"));
 	}
@@ -48,8 +49,13 @@ public class MenuJobTests
 		Open("Loading");
 		Gold.currentValue = 20;
 		Energy.Consume(50);
-		Run("click ShopButton", "wait 0.2");
-		Assert.True(GameObject.Find("Fade").GetComponent<Image>().color.a > 0.3f);
+		var fade = GameObject.Find("Fade").GetComponent<Image>();
+		Run("click ShopButton");
+		Assert.True(fade.color.a < 0.3f);
+		Run("wait 0.2");
+		Assert.True(fade.color.a > 0.3f);
+		Run("wait 0.07");
+		Assert.True(fade.color.a > 0.7f);
 		Run("click EnergyPack_20", "click SilverPack_500", "click GoldPack_100");
 		Assert.Equal(new[] { "70", "800", "13" }, new[] { Text("EnergyValue"), Text("SilverValue"), Text("GoldValue") });
 		Store.paid = true;
@@ -86,6 +92,8 @@ public class MenuJobTests
 		Assert.Equal("Khabarovsk Tournament", Text("Khavarovsk/MapCityCard(Clone)/CityName"));
 		Assert.True(Active("Yakutsk/MapCityCard(Clone)"));
 		Assert.False(Active("Ufa/MapCityCard(Clone)"));
+		Assert.False(GameObject.Find("Map/Yakutsk").GetComponent<Image>().enabled);
+		Assert.True(GameObject.Find("Map/KomsomolskNaAmure").GetComponent<Image>().enabled);
 		Run("click Khavarovsk/MapCityCard(Clone)");
 		Assert.False(Active("MapScreen"));
 		Assert.Equal(new[] { "Evgeny Erokhin", "Khabarovsk Tournament", "300", "20", "Timur Ganiev", "0/3" },
@@ -135,6 +143,10 @@ public class MenuJobTests
 		GameObject.Find("Volume").GetComponent<Slider>().value = 0.3f;
 		Assert.Equal(0.3f, PlayerPrefs.GetFloat("Volume"));
 		Assert.Equal(0.3f, music.click.volume);
+		Run("wait 27");
+		Assert.True(music.music.isPlaying);
+		Run("wait 30");
+		Assert.True(music.music.isPlaying);
 		Run("click StartButton", "click Vladivostok/MapCityCard(Clone)");
 		Assert.True(music.click.isPlaying);
 		SceneManager.LoadScene("test");

@@ -199,10 +199,15 @@ public class DataTests
 		Fresh();
 		Player.GetCurrentFighterSkillSets().Find(s => s.skill.name == "Kick_2").level = 2;
 		Player.Save();
+		int fighters = FighterList.GetAll().Count, me = Player.GetFightersInfo().FindIndex(f => f.Fighter == Player.currentFighter);
+		PlayerPrefs.SetString("_cachedFightersInfos[" + me + "].SkillSets[0].skill.name", "Removed_Skill");
+		PlayerPrefs.SetInt("_cachedFightersInfos.Count", fighters + 1);
+		PlayerPrefs.SetString("_cachedFightersInfos[" + fighters + "].fighterName", "Fighter_Removed");
 		typeof(Player).GetField("_inited", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		var loaded = Player.GetCurrentFighterSkillSets();
 		Assert.Equal(2, loaded.Find(s => s.skill.name == "Kick_2").level);
 		Assert.Equal(SkillList.GetAll().Count, loaded.Count);
+		Assert.Equal(fighters, Player.GetFightersInfo().Count);
 	}
 
 	[Fact]

@@ -26,7 +26,7 @@ public class MenuListener : MonoBehaviour {
         Color32 End = new Color32(0, 0, 0, 255);
 
         while (Time.time < endTime) {
-            var t = (endTime - Time.time) / Duration;
+            var t = (endTime - Time.time) / (Duration / 2);
             t = 1f - t;
             BlackScreen.color = Color32.Lerp(Start, End, t);
             yield return null;
@@ -34,7 +34,7 @@ public class MenuListener : MonoBehaviour {
         
         endTime = Time.time + (Duration / 2);
         while (Time.time < endTime) {
-            var t = (endTime - Time.time) / Duration;
+            var t = (endTime - Time.time) / (Duration / 2);
             t = 1f - t;
             BlackScreen.color = Color32.Lerp(End, Start, t);
             yield return null;

@@ -68,7 +68,7 @@ public class PlayerMenu : MonoBehaviour {
 
         Player.currentFighter = menuFighters[index];
         Player.currentEnemie = menuFighters[1];
-        LeaderBoard.sprite = menuFighters[0].avatar;
+        LeaderBoard.sprite = menuFighters[index].avatar;
     }
 
     public void ChangePers(bool next) {
@@ -109,6 +109,7 @@ public class PlayerMenu : MonoBehaviour {
             foreach (var vers in VersusFighter)
                 vers.sprite = menuFighters[index].ImageFighter;
             Player.currentFighter = menuFighters[index];
+            LeaderBoard.sprite = menuFighters[index].avatar;
         }
 
         while (Time.time < endTime) {
@@ -130,6 +131,9 @@ public class PlayerMenu : MonoBehaviour {
             }
             yield return null;
         }
+        var shown = choice < 0 ? 1 : 0;
+        CurFighter[shown].color = AvatarFighter[shown].color = CabinetFighter[shown].color = Start;
+        CurFighter[1 - shown].color = AvatarFighter[1 - shown].color = CabinetFighter[1 - shown].color = End;
 
         busy = false;
     }

@@ -69,7 +69,7 @@ public class Energy : MonoBehaviour
 
     public static DateTime GetNearestRegenDate()
     {
-        var delay = regenerationDelay.Ticks * (maxValue - currentValue);
+        var delay = regenerationDelay.Ticks;
         return lastConsumeTime + new TimeSpan(delay);
     }
 
@@ -92,7 +92,7 @@ public class Energy : MonoBehaviour
         var c = currentValue + (int)counter;
         c = Mathf.Clamp(c, 0, maxValue);
         currentValue = c;
-        lastConsumeTime = DateTime.Now;
+        lastConsumeTime = lastConsumeTime + new TimeSpan(counter * regenerationDelay.Ticks);
     }
 
     public static void Increase(int val)

@@ -30,7 +30,7 @@ public class GoldVizualizer : MonoBehaviour
 
     void OnDisable()
     {
-        if (tweener)
+        if (tweener && SkillController.Instance)
         {
             SkillController.Instance.onFailedToBuy -= TweenScale;
         }

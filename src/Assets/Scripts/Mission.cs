@@ -140,7 +140,7 @@ public class Mission : ScriptableObject
 				}
 				t++;
 
-				if (t > enemiesCount * 3)
+				if (t > enemiesCount * 3 && !fighters.Exists(f => Player.currentFighter != f && stages.Find(obj => obj.enemie == f) == null))
 				{
 					Debug.LogError("Failed to create stages: no more fighters available!");
 					enemiesCount = stages.Count;

@@ -9,7 +9,7 @@ public static class MissionBuilder
 
     public static Mission GenerateMission(Mission.City[] cities)
     {
-        var m = new Mission();
+        var m = ScriptableObject.CreateInstance<Mission>();
 
         m.name = "msn_gen_" + System.DateTime.Now.ToString();
 
@@ -24,7 +24,7 @@ public static class MissionBuilder
 
     public static Mission GenerateMission(string str)
     {
-        var m = new Mission();
+        var m = ScriptableObject.CreateInstance<Mission>();
         JsonUtility.FromJsonOverwrite(str, m);
         return m;
     }

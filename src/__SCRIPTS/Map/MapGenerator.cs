@@ -14,9 +14,10 @@ public class MapGenerator : MonoBehaviour {
         GetComponentsInChildren(true, cities);
         var missions = MissionList.GetAvailableMissions();
         for (int i = 0; i < missions.Count; i++) {
-            SpawnMission(missions[i], FindCity(missions[i]));
-            cities[i].GetComponent<Image>().enabled = false;
-            Debug.Log(cities[i].name);
+            var city = FindCity(missions[i]);
+            SpawnMission(missions[i], city);
+            city.GetComponent<Image>().enabled = false;
+            Debug.Log(city.name);
         }
     }
 

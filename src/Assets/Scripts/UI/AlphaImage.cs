@@ -68,6 +68,7 @@ public class AlphaImage : MonoBehaviour
 			item.color = Color32.Lerp(Start, End, t);
 			yield return null;
 		}
+		item.color = End;
 	}
 
 	IEnumerator LerpLoop()
