@@ -56,6 +56,8 @@ public class MenuJobTests
 		Assert.True(fade.color.a > 0.3f);
 		Run("wait 0.07");
 		Assert.True(fade.color.a > 0.7f);
+		Run("wait 0.3");
+		Assert.Equal(0f, fade.color.a);
 		Run("click EnergyPack_20", "click SilverPack_500", "click GoldPack_100");
 		Assert.Equal(new[] { "70", "800", "13" }, new[] { Text("EnergyValue"), Text("SilverValue"), Text("GoldValue") });
 		Store.paid = true;

@@ -39,6 +39,7 @@ public class MenuListener : MonoBehaviour {
             BlackScreen.color = Color32.Lerp(End, Start, t);
             yield return null;
         }
+        BlackScreen.color = Start;
     }
 
     IEnumerator StartBlack() {
