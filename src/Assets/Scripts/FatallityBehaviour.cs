@@ -186,8 +186,3 @@ public class FatallityBehaviour : MonoBehaviour
 		}
 	}
 }
-[CreateAssetMenu]
-public class FatallitySkill : AttackSkill
-{
-	public float distanceToAttack;
-}
