@@ -15,15 +15,15 @@ public class MenuController : UnityEngine.MonoBehaviour {
     public Image[] PlayerAdvanced;
 
     public Slider Volume;
-    const string weigth_ru = "Вес: ";
+    const string weight_ru = "Вес: ";
     const string weight_en = "Weight: ";
     const string height_ru = "Рост: ";
     const string height_en = "Height: ";
-    const string old_ru = "Возраст: ";
-    const string old_en = "Age: ";
+    const string age_ru = "Возраст: ";
+    const string age_en = "Age: ";
     private string weight {
         get {
-            return Application.systemLanguage == SystemLanguage.Russian ? weigth_ru : weight_en;
+            return Application.systemLanguage == SystemLanguage.Russian ? weight_ru : weight_en;
         }
     }
 
@@ -33,9 +33,9 @@ public class MenuController : UnityEngine.MonoBehaviour {
         }
     }
 
-    private string old {
+    private string age {
         get {
-            return Application.systemLanguage == SystemLanguage.Russian ? old_ru : old_en;
+            return Application.systemLanguage == SystemLanguage.Russian ? age_ru : age_en;
         }
     }
     
@@ -82,7 +82,7 @@ public class MenuController : UnityEngine.MonoBehaviour {
         targetStamina = PlayerMenu.Instance.menuFighters[PlayerMenu.Instance.index].stamina;
         targetPower = PlayerMenu.Instance.menuFighters[PlayerMenu.Instance.index].power;
         targetLevel = PlayerMenu.Instance.menuFighters[PlayerMenu.Instance.index].progressLvl;
-        Age.text = this.old + PlayerMenu.Instance.menuFighters[PlayerMenu.Instance.index].age;
+        Age.text = this.age + PlayerMenu.Instance.menuFighters[PlayerMenu.Instance.index].age;
 
         StopCoroutine("LerpNumbers");
         StartCoroutine("LerpNumbers");

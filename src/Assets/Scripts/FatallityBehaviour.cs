@@ -98,8 +98,8 @@ public class FatallityBehaviour : MonoBehaviour
 
 			attacker.SetTrigger( "Attack_Success" );
 			
-			var lvl = skill.GetDamage( sender.skillSets.Find( sk => sk.skill == skill ).level ) * 3;
-			var diesNow = sender.enemie.currentHP - lvl <= 0;
+			var damage = skill.GetDamage( sender.skillSets.Find( sk => sk.skill == skill ).level ) * 3;
+			var diesNow = sender.enemie.currentHP - damage <= 0;
 
 			if( diesNow )
 			{

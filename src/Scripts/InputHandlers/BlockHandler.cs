@@ -8,14 +8,14 @@ public class BlockHandler : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
 
 	bool isDragging;
 
-	float trashHold = 13;
-	float relativeTrashhold;
+	float threshold = 13;
+	float relativeThreshold;
 
 	Vector3 lastMousePosition;
 
 	void Start()
 	{
-		RecalculateRelativeTrashHold();
+		RecalculateRelativeThreshold();
 	}
 
 	void Update()
@@ -24,7 +24,7 @@ public class BlockHandler : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
 		{
 			var delta = Input.mousePosition - lastMousePosition;
 			
-			if( delta.magnitude < relativeTrashhold )
+			if( delta.magnitude < relativeThreshold )
 			{
 				onDrag.Invoke();
 			}
@@ -37,10 +37,10 @@ public class BlockHandler : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
 		}
 	}
 
-	void RecalculateRelativeTrashHold()
+	void RecalculateRelativeThreshold()
 	{
 		float min = Mathf.Min( Screen.width, Screen.height );
-		relativeTrashhold = trashHold / 900.0f * min;
+		relativeThreshold = threshold / 900.0f * min;
 	}
 
 	public void OnPointerDown( PointerEventData eventData )

@@ -38,10 +38,10 @@ public class Controller : MonoBehaviour
 
 	public BaseSkill SetSwipeBind( SwipeDetector.SwipeDirection dir, BaseSkill replacement )
 	{
-		var skillSet = swipes.First( obj => obj.dir == dir );
+		var bind = swipes.First( obj => obj.dir == dir );
 
-		var original = skillSet.skill;
-		skillSet.skill = replacement;
+		var original = bind.skill;
+		bind.skill = replacement;
 
 		return original;
 	}
