@@ -54,15 +54,13 @@ public static class Player
 
     public static Fighter GetRandomEnemie()
     {
-        Fighter _r = null;
         List<Fighter> _possible = new List<Fighter>();
         List<Fighter> _all = FighterList.GetAll();
         for ( int i=0 ; i<_all.Count ; i++ )
         {
             if (currentFighter != _all[i]){ _possible.Add(_all[i]); }
         }
-        _r = _possible[UnityEngine.Random.Range(0, _possible.Count)];
-        return _r;
+        return _possible[UnityEngine.Random.Range(0, _possible.Count)];
     }
 
     public static List<FighterLevelInfo> GetFightersInfo()

@@ -24,11 +24,9 @@ public static class SkillList
 		foreach( var sk in all )
 		{
 			var asc = sk as AttackSkill;
+			if( asc != null )
 			{
-				if( asc != null )
-				{
-					attackSkills.Add( asc );
-				}
+				attackSkills.Add( asc );
 			}
 		}
 
@@ -37,11 +35,9 @@ public static class SkillList
 		foreach( var ss in all )
 		{
 			var ssc = ss as SuperSkill;
+			if( ssc != null )
 			{
-				if( ssc != null )
-				{
-					superSkills.Add( ssc );
-				}
+				superSkills.Add( ssc );
 			}
 		}
 

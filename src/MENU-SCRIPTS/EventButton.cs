@@ -21,22 +21,20 @@ public class EventButton : MonoBehaviour {
     }
 
     public void Call() {
-        {
-            MenuListener.Instance.ChangeScreen();
-            ActionButton();
-            Debug.Log("click");
-        }
+        MenuListener.Instance.ChangeScreen();
+        ActionButton();
+        Debug.Log("click");
     }
 
     private void ActionButton() {
         Debug.Log("click");
         if (Activate != null) {
-            int cache = 0, count = Activate.Length;
-            while (cache < count) {
-                var active = Activate[cache];
+            int i = 0, count = Activate.Length;
+            while (i < count) {
+                var active = Activate[i];
                 active.SetActive(true);
 
-                cache++;
+                i++;
             }
         }
 

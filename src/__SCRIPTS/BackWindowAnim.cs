@@ -29,32 +29,30 @@ public class BackWindowAnim : MonoBehaviour {
 
     IEnumerator Lerp() {
         var cacheItem = CurImage[0];
-        {
-            var endTime = Time.time + Duration;
-            Color Start = Color.white;
-            Color End = Color.clear;
+        var endTime = Time.time + Duration;
+        Color Start = Color.white;
+        Color End = Color.clear;
 
-            while (Time.time < endTime) {
-                var t = (endTime - Time.time) / Duration;
-                t = 1f - t;
-
-                if (choice < 0)
-                    cacheItem.color = Color32.Lerp(Start, End, t);
-                else
-                    cacheItem.color = Color32.Lerp(End, Start, t);
-                
-                yield return null;
-            }
+        while (Time.time < endTime) {
+            var t = (endTime - Time.time) / Duration;
+            t = 1f - t;
 
             if (choice < 0)
-                CurImage[0].sprite = Container[num];
+                cacheItem.color = Color32.Lerp(Start, End, t);
             else
-                CurImage[1].sprite = Container[num];
-
-            num++;
-            if (num > Container.Length - 1)
-                num = 0;
+                cacheItem.color = Color32.Lerp(End, Start, t);
+            
+            yield return null;
         }
+
+        if (choice < 0)
+            CurImage[0].sprite = Container[num];
+        else
+            CurImage[1].sprite = Container[num];
+
+        num++;
+        if (num > Container.Length - 1)
+            num = 0;
     }
 
     void ChangeBack() {

@@ -67,7 +67,7 @@ public class FinalStageUI : MonoBehaviour {
         }
 
         helmets.text = totalComplete + "/" + total;
-        var percentage = (float)totalComplete / (float)total;
+        var percentage = (float)totalComplete / total;
         Debug.Log("percentage= " + percentage);
         PercentSlider.value = percentage;
         PercentTournament.text = percentage.ToString("P0");
@@ -103,9 +103,8 @@ public class FinalStageUI : MonoBehaviour {
         card.m_energy.text = activeInfo ? (enemie.stamina * Koef).ToString("N0") : string.Empty;
         card.m_power.text = activeInfo ? (enemie.power * Koef).ToString("N0") : string.Empty;
 
-        var t = (float)index / (float)total;
-        var alpha = Mathf.Lerp(1f, 0.05f, t);
-        card.m_canvasGroup.alpha = alpha;
+        var t = (float)index / total;
+        card.m_canvasGroup.alpha = Mathf.Lerp(1f, 0.05f, t);
 
         cards.Add(card);
     }

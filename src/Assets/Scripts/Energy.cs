@@ -30,12 +30,10 @@ public class Energy : MonoBehaviour
         get
         {
             var time = PlayerPrefs.GetString("Energy.lastConsumeTime", "0");
-            var date = new DateTime(long.Parse(time));
-            return date;
+            return new DateTime(long.Parse(time));
         }
         private set
         {
-            float t = value.Ticks;
             PlayerPrefs.SetString("Energy.lastConsumeTime", value.Ticks.ToString());
             PlayerPrefs.Save();
         }
@@ -58,8 +56,7 @@ public class Energy : MonoBehaviour
         {
             Init();
 
-            var now = System.DateTime.Now;
-            lastConsumeTime = now;
+            lastConsumeTime = System.DateTime.Now;
 
             currentValue -= val;
             return true;
@@ -69,8 +66,7 @@ public class Energy : MonoBehaviour
 
     public static DateTime GetNearestRegenDate()
     {
-        var delay = regenerationDelay.Ticks;
-        return lastConsumeTime + new TimeSpan(delay);
+        return lastConsumeTime + regenerationDelay;
     }
 
     public static float GetPercentage()
@@ -80,9 +76,7 @@ public class Energy : MonoBehaviour
         double p = t.TotalMilliseconds;
         double v = regenerationDelay.TotalMilliseconds;
 
-        var val = (float)p / (float)v;
-
-        return val;
+        return (float)p / (float)v;
     }
 
     static void Regenerate()
@@ -105,8 +99,8 @@ public class Energy : MonoBehaviour
     {
         if (currentValue < maxValue)
         {
-            var swing = System.DateTime.Now - lastConsumeTime;
-            if (swing > regenerationDelay)
+            var elapsed = System.DateTime.Now - lastConsumeTime;
+            if (elapsed > regenerationDelay)
             {
                 Regenerate();
             }

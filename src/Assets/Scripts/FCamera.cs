@@ -107,8 +107,6 @@ public class FCamera : MonoBehaviour
     void LookAt(Vector3 t)
     {
         transform.LookAt(t);
-        Vector3 pos = transform.position;
-        transform.position = pos;
     }
 
 	void Fluctuate()

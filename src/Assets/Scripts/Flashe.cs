@@ -41,8 +41,7 @@ public class Flashe : MonoBehaviour
             }
             else
             {
-                var brightness = curve.Evaluate(t);
-                flare.brightness = brightness;
+                flare.brightness = curve.Evaluate(t);
             }
         }
     }

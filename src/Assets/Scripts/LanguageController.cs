@@ -9,7 +9,7 @@ public class LanguageController : MonoBehaviour
         {
             if (!_instance)
             {
-                var go = new GameObject("_LanguageController").AddComponent<LanguageController>();
+                new GameObject("_LanguageController").AddComponent<LanguageController>();
             }
             return _instance;
         }

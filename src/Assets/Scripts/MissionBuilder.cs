@@ -31,13 +31,11 @@ public static class MissionBuilder
 
     static string GenerateNameRu(Mission m)
     {
-        var str = m.city.ToString();
-        return str;
+        return m.city.ToString();
     }
 
     static string GenerateNameEn(Mission m)
     {
-        var str = m.city.ToString();
-        return str;
+        return m.city.ToString();
     }
 }

@@ -27,8 +27,7 @@ public class Referee : MonoBehaviour
 
 		horizonatalDirection = Mathf.Clamp(horizonatalDirection, -1f, 1f);
 
-		Vector3 vel = this.transform.position + new Vector3(horizonatalDirection * Speed * Time.deltaTime, 0, 0);
-		this.transform.position = vel;
+		this.transform.position += new Vector3(horizonatalDirection * Speed * Time.deltaTime, 0, 0);
 	}
 
 	void OnAnimatorIK(int layerIndex)

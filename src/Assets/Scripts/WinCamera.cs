@@ -66,8 +66,7 @@ public class WinCamera : MonoBehaviour
         while(Time.time < end)
         {
             float t = (Time.time - start) / duration;
-            var temp = Mathf.Lerp(startFov, targetFov, t);
-            cam.fieldOfView = temp;
+            cam.fieldOfView = Mathf.Lerp(startFov, targetFov, t);
             yield return null;
         }
         

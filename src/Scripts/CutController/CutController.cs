@@ -38,8 +38,8 @@ public class CutController : MonoBehaviour
 
     void RespPlayer()
     {
-        Player.transform.position = new Vector3(RespawnRingPlayer.position.x, RespawnRingPlayer.position.y, RespawnRingPlayer.position.z);
-        Player.transform.rotation = new Quaternion(RespawnRingPlayer.rotation.x, RespawnRingPlayer.rotation.y, RespawnRingPlayer.rotation.z, RespawnRingPlayer.rotation.w);
+        Player.transform.position = RespawnRingPlayer.position;
+        Player.transform.rotation = RespawnRingPlayer.rotation;
         Player.SetBool("InRing", true);
     }
 
@@ -47,8 +47,8 @@ public class CutController : MonoBehaviour
     {
         if(EnemyGo)
         {
-            Enemy.transform.position = new Vector3(RespawnRingEnemy.position.x, RespawnRingEnemy.position.y, RespawnRingEnemy.position.z);
-            Enemy.transform.rotation = new Quaternion(RespawnRingEnemy.rotation.x, RespawnRingEnemy.rotation.y, RespawnRingEnemy.rotation.z, RespawnRingEnemy.rotation.w);
+            Enemy.transform.position = RespawnRingEnemy.position;
+            Enemy.transform.rotation = RespawnRingEnemy.rotation;
             Enemy.SetBool("InRing", true);
         }
         else

@@ -68,9 +68,7 @@ public class CutScenesController : MonoBehaviour
     {
         Enemy.GetComponent<Animator>().SetBool("Stand", true);
         Enemy.GetComponent<TweenPosition>().enabled = false;
-        Vector3 myPos = Enemy.transform.position;
-        myPos.Set(SpawnFighter[1].position.x, SpawnFighter[1].position.y, SpawnFighter[1].position.z);
-        Enemy.transform.position = myPos;
+        Enemy.transform.position = SpawnFighter[1].position;
 
         foreach (GameObject item in CamerasMove)
         {

@@ -16,8 +16,7 @@ public class BaseAI : MonoBehaviour
 	{
 		get
 		{
-			var dif = Mathf.Lerp( MAX_attackDelay, MIN_attackDelay, Player.currentEnemieStrength );
-			return dif; // min max attack
+			return Mathf.Lerp( MAX_attackDelay, MIN_attackDelay, Player.currentEnemieStrength ); // min max attack
 		}
 	}
 	float currAttackDelay;
@@ -26,8 +25,7 @@ public class BaseAI : MonoBehaviour
 	{
 		get
 		{
-			var dif = Mathf.Lerp( MAX_blockDelay, MIN_blockDelay, Player.currentEnemieStrength );
-			return dif; // min max block
+			return Mathf.Lerp( MAX_blockDelay, MIN_blockDelay, Player.currentEnemieStrength ); // min max block
 		}
 	}
 
@@ -35,8 +33,7 @@ public class BaseAI : MonoBehaviour
 	{
 		get
 		{
-			var dif = Mathf.Lerp( MIN_tauntDelta, MAX_tauntDelta, Player.currentEnemieStrength );
-			return dif;
+			return Mathf.Lerp( MIN_tauntDelta, MAX_tauntDelta, Player.currentEnemieStrength );
 		}
 	}
 
@@ -144,7 +141,7 @@ public class BaseAI : MonoBehaviour
 			}
 			else
 			{
-				if ( dist < 1.52f )
+				if ( dist < Character.distanceToAttack )
 				{
 					if( ch.enemie.currentSkill != null &&  !( ch.enemie.currentSkill is BlockSkill ) )
 					{

@@ -8,8 +8,6 @@ public class MapGenerator : MonoBehaviour {
     private System.Collections.Generic.List<MapCitySpawner> cities
         = new System.Collections.Generic.List<MapCitySpawner>();
 
-    private MapCitySpawner[] allSitys;
-
     void Start() {
         GetComponentsInChildren(true, cities);
         var missions = MissionList.GetAvailableMissions();

@@ -40,8 +40,7 @@ public abstract class BaseSkill : ScriptableObject
 
     public float GetLength()
     {
-		var s = length;
-        return s;
+        return length;
     }
 
     public float[] GetEffectDelay(int level)

@@ -34,9 +34,7 @@ public class Character : MonoBehaviour {
 			return _energy;
 		}
 		set {
-			float val = value;
-			val = Mathf.Clamp (val, 0, maxEnergy);
-			_energy = val;
+			_energy = Mathf.Clamp (value, 0, maxEnergy);
 		}
 	}
 	public bool canUseSkill = true;
@@ -153,8 +151,8 @@ public class Character : MonoBehaviour {
 
 	public IEnumerator CoolDown (float length) {
 		cooldown = true;
-		float starto = Time.time;
-		while (Time.time < starto + length) {
+		float start = Time.time;
+		while (Time.time < start + length) {
 			yield return null;
 		}
 		currentSkill = null;

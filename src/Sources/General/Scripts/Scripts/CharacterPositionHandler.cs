@@ -120,8 +120,7 @@ public class CharacterPositionHandler : MonoBehaviour {
         while (Time.unscaledTime < end)
         {
             var t = (Time.unscaledTime - start) / time;
-            var cur = Vector3.Lerp(startPost, toPos, t);
-            transform.position = cur;
+            transform.position = Vector3.Lerp(startPost, toPos, t);
             yield return null;
         }
         transform.position = toPos;

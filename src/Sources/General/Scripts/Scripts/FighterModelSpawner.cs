@@ -12,12 +12,12 @@ public class FighterModelSpawner : MonoBehaviour
         if (isPlayer || GetComponent<Controller>()) {
             if (Player.currentFighter != null)
             {
-                model = (GameObject)Instantiate(Player.currentFighter.model);
+                model = Instantiate(Player.currentFighter.model);
             }
             else
             {
                 Player.currentFighter = Player.GetRandomPlayer();
-                model = (GameObject)Instantiate(Player.currentFighter.model);
+                model = Instantiate(Player.currentFighter.model);
             }
 
             if (AddCharacterInfo) {
@@ -36,12 +36,12 @@ public class FighterModelSpawner : MonoBehaviour
         {
             if (Player.currentEnemie != null)
             {
-                model = (GameObject)Instantiate(Player.currentEnemie.model);
+                model = Instantiate(Player.currentEnemie.model);
             }
             else
             {
                 Player.currentEnemie = Player.GetRandomEnemie();
-                model = (GameObject)Instantiate(Player.currentEnemie.model);
+                model = Instantiate(Player.currentEnemie.model);
             }
 
             if (AddCharacterInfo)
@@ -64,8 +64,7 @@ public class FighterModelSpawner : MonoBehaviour
 
     void MoveAnimator(Animator self, Animator target)
     {
-        var ava = target.avatar;
-        self.avatar = ava;
+        self.avatar = target.avatar;
         Destroy(target);
         self.Rebind();
         model.transform.localPosition = Vector3.zero;
