@@ -10,7 +10,7 @@ using Xunit;
 using static Game;
 using Object = UnityEngine.Object;
 
-public class MenuJobTests
+public class MenuTests
 {
 	[Fact]
 	public void BrowsingShowsEachFighterAndALockedOneCantStart()
@@ -159,7 +159,7 @@ public class MenuJobTests
 	}
 }
 
-public class CutsceneJobTests
+public class CutsceneTests
 {
 	[Fact]
 	public void TheCutsceneNamesBothFightersEntersTheRingAndEndsAtTheRoundScreen()
@@ -192,7 +192,7 @@ public class CutsceneJobTests
 	}
 }
 
-public class FightJobTests
+public class FightTests
 {
 	static BaseAI Fight(bool ai = false)
 	{
@@ -285,7 +285,7 @@ public class FightJobTests
 	}
 }
 
-public class RoundJobTests
+public class RoundTests
 {
 	static void Knockout(Character ch)
 	{
