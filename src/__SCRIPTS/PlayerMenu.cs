@@ -101,7 +101,6 @@ public class PlayerMenu : MonoBehaviour {
             foreach (var vers in VersusFighter)
                 vers.sprite = menuFighters[index].ImageFighter;
             Player.currentFighter = menuFighters[index];
-            LeaderBoard.sprite = menuFighters[index].avatar;
         } else {
             CurFighter[0].sprite = menuFighters[index].ImageFighter;
             AvatarFighter[0].sprite = menuFighters[index].avatar;
@@ -109,8 +108,8 @@ public class PlayerMenu : MonoBehaviour {
             foreach (var vers in VersusFighter)
                 vers.sprite = menuFighters[index].ImageFighter;
             Player.currentFighter = menuFighters[index];
-            LeaderBoard.sprite = menuFighters[index].avatar;
         }
+        LeaderBoard.sprite = menuFighters[index].avatar;
 
         while (Time.time < endTime) {
             var t = 1f - (endTime - Time.time) / Duration;

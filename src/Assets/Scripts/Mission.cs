@@ -130,7 +130,7 @@ public class Mission : ScriptableObject
 			while (!fighterFound)
 			{
 				var tempFighter = fighters[UnityEngine.Random.Range(0, fighters.Count)];
-				if (Player.currentFighter != tempFighter && stages.Find(obj => obj.enemie == tempFighter) == null)
+				if (IsFree(tempFighter))
 				{
 					var p = new Stage();
 					p.mission = this;
@@ -140,7 +140,7 @@ public class Mission : ScriptableObject
 				}
 				t++;
 
-				if (t > enemiesCount * 3 && !fighters.Exists(f => Player.currentFighter != f && stages.Find(obj => obj.enemie == f) == null))
+				if (t > enemiesCount * 3 && !fighters.Exists(IsFree))
 				{
 					Debug.LogError("Failed to create stages: no more fighters available!");
 					enemiesCount = stages.Count;
@@ -148,6 +148,11 @@ public class Mission : ScriptableObject
 				}
 			}
         }
+    }
+
+    bool IsFree(Fighter fighter)
+    {
+        return Player.currentFighter != fighter && stages.Find(obj => obj.enemie == fighter) == null;
     }
 
     public int rewardSilver;
